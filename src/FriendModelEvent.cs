@@ -245,11 +245,11 @@ public class FriendModelEvent {
 		}
 
 		if(dic.ContainsKey("userInfo")){
-			Dictionary<string,string> userInfo = dic["userInfo"] as Dictionary<string,string>;
+			Dictionary<string,object> userInfo = dic["userInfo"] as Dictionary<string,object>;
 
 			if(userInfo != null){
-				UserData.userData.name = userInfo["name"];
-				UserData.userData.icon = userInfo["thumbnail"];
+				UserData.userData.name = (string)userInfo["name"];
+				UserData.userData.icon = (string)userInfo["thumbnail"];
 			}
 		}
 
@@ -278,6 +278,7 @@ public class FriendModelEvent {
 			// 15} add 2, because the loop stops at the first entry above max. This assumes
 			// BaseLockedLevels is ascending.
 			int max = Mathf.Min(LoadLevelButton.maxLevels, UserManagerCloud.Instance.CurrentUser.LastFinishedLvl + 1);
+			friendModel._unlockedLevelsNum = 0;
 			for (int i = 0; i < FriendModel.BaseLockedLevels.Length; i++)
 			{
 				if (max < FriendModel.BaseLockedLevels[i])
