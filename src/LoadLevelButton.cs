@@ -1,0 +1,3 @@
+public class LoadLevelButton {
+	public static int maxLevels = 60;
+}
