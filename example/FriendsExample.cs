@@ -128,27 +128,21 @@ public static class FriendsExample {
 		mainTable.gameObject.AddComponent<UIGrid> ();
 		mainTable.itemPrefabs = friendCell;
 		container.friendsTable = mainTable.transform;
-		container.inviteTable = new GameObject ("InviteTable").transform;
-		container.inviteTable.parent = scroll.transform;
-		foreach (string cell in new[] { "PushedCell", "IDInputCell", "ShareCell" }) {
-			GameObject cellObject = new GameObject (cell);
-			cellObject.transform.parent = container.inviteTable;
-			Add<FriendsInviteCellButton> (cellObject, "Button");
-		}
+		container.inviteTable = Child (scroll, "InviteTable").transform;
+		foreach (string cell in new[] { "PushedCell", "IDInputCell", "ShareCell" })
+			Add<FriendsInviteCellButton> (Child (container.inviteTable.gameObject, cell), "Button");
 		FriendsPushedTable pushedTable = Add<FriendsPushedTable> (scroll, "PushedTable");
 		pushedTable.gameObject.AddComponent<UIGrid> ();
 		pushedTable.itemPrefabs = friendCell;
 		container.pushedTable = pushedTable.transform;
 
-		GameObject messagesPanel = new GameObject ("MessagesPanel");
-		messagesPanel.transform.parent = panel.transform;
+		GameObject messagesPanel = Child (panel, "MessagesPanel");
 		messagesPanel.SetActive (false);
 		FriendsMessageTable messageTable = Add<FriendsMessageTable> (messagesPanel, "FriendsMessageTable");
 		messageTable.gameObject.AddComponent<UIGrid> ();
 		messageTable.itemPrefabs = messageCell;
 
-		GameObject giftsPanel = new GameObject ("GiftsPanel");
-		giftsPanel.transform.parent = panel.transform;
+		GameObject giftsPanel = Child (panel, "GiftsPanel");
 		giftsPanel.SetActive (false);
 		Add<GriftsDragPanel> (giftsPanel, "FriendsGiftsPanel").itemPrefabs = giftCell;
 		Add<UILabel> (giftsPanel, "NumberLabel").gameObject.AddComponent<GiftsNumberLabel> ();
@@ -167,8 +161,12 @@ public static class FriendsExample {
 	}
 
 	private static T Add<T> (GameObject parent, string name) where T : Component, new() {
+		return Child (parent, name).AddComponent<T> ();
+	}
+
+	private static GameObject Child (GameObject parent, string name) {
 		GameObject child = new GameObject (name);
 		child.transform.parent = parent.transform;
-		return child.AddComponent<T> ();
+		return child;
 	}
 }
