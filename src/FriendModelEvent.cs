@@ -299,6 +299,8 @@ public class FriendModelEvent {
 		parseFriendData (jsonData);
 		Dictionary<string, object> dic = jsonData.dictionaryFromJson();
 
+		if (dic == null) return;
+
 		if (dic.ContainsKey ("userGiftsNum")) {
 			FriendsGiftsPanelChangeEvent();
 		}

@@ -43,13 +43,14 @@ public class FriendsTab : MonoBehaviour {
 		relatedPanel.gameObject.SetActive(true);
 		displayedPanel = relatedPanel;
 
-		// Tab 0 rebuilds the friends container. Tab 1 rebuilds the message table. Other tabs only
-		// change the title.
+		// Tab 0 rebuilds the friends container, which sets its own title. Tab 1 rebuilds the message
+		// table and changes the title. Other tabs only change the title.
 		if (tabIndex == 0) {
 			FriendsContainer _container = transform.parent.Find("FriendsContainer").GetComponent<FriendsContainer>();
 			_container.updateContent();
 		} else if (tabIndex == 1) {//message tab.
 			FriendModelEvent.Instance.FriendsMessagePanelChangeEvent();
+			titleLabel.text = Language.Get(titleName);
 		} else {
 			titleLabel.text = Language.Get(titleName);
 		}
