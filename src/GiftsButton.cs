@@ -17,7 +17,6 @@ public class GiftsButton : MonoBehaviour {
 	/// </summary>
 	void OnClick(){
 		GiftsCell _cell = transform.parent.GetComponent<GiftsCell> ();
-		GriftsDragPanel _gifgsDragPanel = transform.parent.parent.GetComponent<GriftsDragPanel> ();
 		FriendModelEvent.Instance.Exchange (_cell.id);
 	}
 }
