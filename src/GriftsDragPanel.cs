@@ -58,8 +58,8 @@ public class GriftsDragPanel : MonoBehaviour {
 		GiftsCell _griftsCellScr;
 
 		for (int i = 0; i < m_tranform.childCount; ++i) {
-			_tmpGriftsCell = m_tranform.GetChild(i).transform;
-			_griftsCellScr = _tmpGriftsCell.transform.GetComponent<GiftsCell> ();
+			_tmpGriftsCell = m_tranform.GetChild(i);
+			_griftsCellScr = _tmpGriftsCell.GetComponent<GiftsCell> ();
 
 			int myGiftNumber = FriendModel.Instance.giftsNumber;
 			if (myGiftNumber >= _griftsCellScr.number) {
