@@ -1,11 +1,11 @@
 using UnityEngine;
 
 public class FriendsInviteCellButton : MonoBehaviour {
-	private Transform tablePrefabs;
+	private Transform inviteTable;
 	// Use this for initialization
 	void Start () {
 		// Set in Start, so OnClick relies on Start having run.
-		tablePrefabs = transform.parent.parent;
+		inviteTable = transform.parent.parent;
 	}
 	
 	// Update is called once per frame
@@ -14,13 +14,13 @@ public class FriendsInviteCellButton : MonoBehaviour {
 	}
 
 	void OnClick(){
-		FriendsContainer _container = tablePrefabs.parent.parent.GetComponent<FriendsContainer> ();
+		FriendsContainer _container = inviteTable.parent.parent.GetComponent<FriendsContainer> ();
 		// Child order decides the action: child 0 opens pushed friends, child 1 opens ID input,
 		// and any other child only logs.
-		if (tablePrefabs.GetChild (0) == transform.parent) {
+		if (inviteTable.GetChild (0) == transform.parent) {
 			Debug.Log("Pushed invite!");
 			_container.Switch2PushedTable();
-		} else if (tablePrefabs.GetChild (1) == transform.parent) {
+		} else if (inviteTable.GetChild (1) == transform.parent) {
 			Debug.Log("ID input invite!");
 			_container.Switch2IDInputPanel();
 		} else {
